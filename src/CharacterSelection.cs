@@ -171,12 +171,14 @@ public class CharacterSelection : MonoBehaviour
             SoundManager.instance.OnButtonPressedSound();
 
 
-            // Car 0 needs no price or purchase check, so only the buttons are reset.
+            // Car 0 needs no price or purchase check, so only the buttons and the stored choice
+            // are reset.
             if (currentShirt == 0)
             {
                 LockImage.SetActive(false);
                 Nextbutton.SetActive(true);
                 buybutton.SetActive(false);
+                PlayerPrefs.SetInt("SelectedCarIndex", 0);
             }
             if (currentShirt == 1)
             {

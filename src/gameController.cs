@@ -332,12 +332,12 @@ public class GameController : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		AdsManager.instance.ShowThisSceneAds(2);
 		SuccessScreen.SetActive(true);
-		// Awards 500 coins. LevelInfo advances only when the level beaten is the furthest one
+		// Awards 500 GameCurrency. LevelInfo advances only when the level beaten is the furthest one
 		// reached. For example, Level 2 with LevelInfo 3 makes it 4, while Level 0 with LevelInfo
 		// 3 leaves it alone.
 		if (PlayerPrefs.GetInt("Level") <= 10)
 		{
-			PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 500);
+			PlayerPrefs.SetInt("GameCurrency", PlayerPrefs.GetInt("GameCurrency") + 500);
 			if (PlayerPrefs.GetInt("Level") + 1 >= PlayerPrefs.GetInt("LevelInfo"))
 			{
 				PlayerPrefs.SetInt("LevelInfo", PlayerPrefs.GetInt("LevelInfo") + 1);
