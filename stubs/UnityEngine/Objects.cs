@@ -85,11 +85,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-
-        public T GetComponent<T>() where T : Component
-        {
-            return gameObject.GetComponent<T>();
-        }
     }
 
     /// <summary>Rotation is held as Euler angles; position is the parent's position plus localPosition.</summary>
