@@ -22,7 +22,7 @@ public abstract class SceneTest
     protected static T Load<T>(string scene) where T : Component
     {
         SceneManager.LoadScene(scene);
-        Engine.Run(1 / 60f);
+        Frame();
         return UnityEngine.Object.FindObjectOfType<T>();
     }
 
