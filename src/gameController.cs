@@ -363,7 +363,7 @@ public class GameController : MonoBehaviour
 	public void moveToHome()
 	{
 		Time.timeScale = 1;
-		SceneManager.LoadScene("Gameplay");
+		SceneManager.LoadScene("MainMenu");
 	}
 	public void moveToNextLevel()
 	{

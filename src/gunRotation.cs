@@ -11,9 +11,9 @@ public class gunRotation : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Only the Y turn is scaled by deltaTime. The X and Z turns are fixed per frame, so their
-        // speed follows the frame rate.
-        transform.Rotate(-1.4f,SpinSpeed *Time.deltaTime, -8.11f);
+        // All three turns are in degrees per second, scaled by deltaTime; X and Z keep the speed
+        // they had at 60 frames per second.
+        transform.Rotate(-84f * Time.deltaTime,SpinSpeed *Time.deltaTime, -486.6f * Time.deltaTime);
     }
 
     private float SpinSpeed = 1000;

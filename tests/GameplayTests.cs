@@ -199,7 +199,7 @@ public class GameplayTests : SceneTest
     [Theory]
     [InlineData("moveToSelection", "MainMenu")]
     [InlineData("replay", "Gameplay")]
-    [InlineData("moveToHome", "Gameplay")]
+    [InlineData("moveToHome", "MainMenu")]
     [InlineData("moveToNextLevel", "LevelSelection")]
     public void SceneMovesResetTime(string button, string scene)
     {
@@ -244,7 +244,7 @@ public class GameplayTests : SceneTest
     [Fact]
     public void PropsSpinAndTheHelmetSits()
     {
-        Load<GameController>("Gameplay");
+        GameController game = Load<GameController>("Gameplay");
         Vector3 fan = GameObject.Find("Fan").transform.rotation;
         Vector3 gun = GameObject.Find("GunProp").transform.rotation;
         Engine.Run(1);
@@ -254,6 +254,10 @@ public class GameplayTests : SceneTest
         Assert.Equal(-1.4f * 60, turned.x, 1);
         Assert.Equal(1000, turned.y, 1);
         Assert.Equal(-8.11f * 60, turned.z, 1);
+        game.PauseGame();
+        gun = GameObject.Find("GunProp").transform.rotation;
+        Engine.Run(1);
+        Assert.Equal(gun, GameObject.Find("GunProp").transform.rotation);
         Assert.Equal(new Vector3(0.010f, 3.290f, -0.022f), GameObject.Find("HelmetAndBag").transform.localPosition);
     }
 }
