@@ -230,8 +230,7 @@ public class GameController : MonoBehaviour
 		DeadEnemiesCount.text = GameManager.Instance.KilledEnemiesCount + "/" + TotalLevelEnemies;
 		PlayerHealthText.text = PlayerHealth + "";
 		// Health is mapped onto a 0..1 fill with 100 as full. For example, 75 gives 0.75.
-		float health = (float)PlayerHealth / 100 * 1;
-		HEALTHbAR.fillAmount = health;
+		HEALTHbAR.fillAmount = (float)PlayerHealth / 100;
 		// The coroutine sets isFinishedLevel before its first yield, so it is started only once.
 		// The kill count must equal the target exactly.
 		if (!isFinishedLevel && GameManager.Instance.KilledEnemiesCount == TotalLevelEnemies)
