@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// Robot-car selection screen. currentShirt ranges 0..4 and indexes RobotModels, RobotCarStats and
+/// Robot-car selection screen. currentCar ranges 0..4 and indexes RobotModels, RobotCarStats and
 /// Shirtprices together. Cars 1..4 are unlocked by the PlayerPrefs keys "BuyShirt1".."BuyShirt4";
 /// car 0 has no key and is always shown unlocked.
 /// </summary>
@@ -36,7 +36,7 @@ public class CharacterSelection : MonoBehaviour
     public Text PlayerLevel;
     public Material TopsMaterial;
     private Texture ShirtTexture;
-    private int currentShirt;
+    private int currentCar;
     public Image loadingBar;
     private AsyncOperation async;
     public Text ShirtPriceText;
@@ -52,9 +52,9 @@ public class CharacterSelection : MonoBehaviour
     public void NextChar()
     {
 
-        if (currentShirt < 4)
+        if (currentCar < 4)
         {
-            currentShirt++;
+            currentCar++;
             SoundManager.instance.OnButtonPressedSound();
 
 
@@ -67,16 +67,16 @@ public class CharacterSelection : MonoBehaviour
             }
 
 
-            RobotModels[currentShirt].SetActive(true);
-            RobotCarStats[currentShirt].SetActive(true);
+            RobotModels[currentCar].SetActive(true);
+            RobotCarStats[currentCar].SetActive(true);
 
-            if (currentShirt == 0)
+            if (currentCar == 0)
             {
                 LockImage.SetActive(false);
             }
-            if (currentShirt == 1)
+            if (currentCar == 1)
             {
-                ShirtPriceText.text = "€ " + Shirtprices[currentShirt];
+                ShirtPriceText.text = "€ " + Shirtprices[currentCar];
                 // SelectedCarIndex is written only for an unlocked car. Browsing onto a locked car
                 // keeps the last unlocked choice stored.
                 if (PlayerPrefs.GetInt("BuyShirt1") == 1)
@@ -94,9 +94,9 @@ public class CharacterSelection : MonoBehaviour
                 }
             }
 
-            if (currentShirt == 2)
+            if (currentCar == 2)
             {
-                ShirtPriceText.text = "€ " + Shirtprices[currentShirt];
+                ShirtPriceText.text = "€ " + Shirtprices[currentCar];
                 if (PlayerPrefs.GetInt("BuyShirt2") == 1)
                 {
                     LockImage.SetActive(false);
@@ -111,9 +111,9 @@ public class CharacterSelection : MonoBehaviour
                     buybutton.SetActive(true);
                 }
             }
-            if (currentShirt == 3)
+            if (currentCar == 3)
             {
-                ShirtPriceText.text = "€ " + Shirtprices[currentShirt];
+                ShirtPriceText.text = "€ " + Shirtprices[currentCar];
                 if (PlayerPrefs.GetInt("BuyShirt3") == 1)
                 {
                     LockImage.SetActive(false);
@@ -129,9 +129,9 @@ public class CharacterSelection : MonoBehaviour
                 }
             }
 
-            if (currentShirt == 4)
+            if (currentCar == 4)
             {
-                ShirtPriceText.text = "€ " + Shirtprices[currentShirt];
+                ShirtPriceText.text = "€ " + Shirtprices[currentCar];
                 if (PlayerPrefs.GetInt("BuyShirt4") == 1)
                 {
                     LockImage.SetActive(false);
@@ -154,9 +154,9 @@ public class CharacterSelection : MonoBehaviour
     /// </summary>
     public void previousChar()
     {
-        if (currentShirt > 0)
+        if (currentCar > 0)
         {
-            currentShirt--;
+            currentCar--;
 
             for (int i = 0; i < RobotModels.Length; i++)
             {
@@ -164,8 +164,8 @@ public class CharacterSelection : MonoBehaviour
                 RobotCarStats[i].SetActive(false);
             }
 
-            RobotModels[currentShirt].SetActive(true);
-            RobotCarStats[currentShirt].SetActive(true);
+            RobotModels[currentCar].SetActive(true);
+            RobotCarStats[currentCar].SetActive(true);
 
 
             SoundManager.instance.OnButtonPressedSound();
@@ -173,16 +173,16 @@ public class CharacterSelection : MonoBehaviour
 
             // Car 0 needs no price or purchase check, so only the buttons and the stored choice
             // are reset.
-            if (currentShirt == 0)
+            if (currentCar == 0)
             {
                 LockImage.SetActive(false);
                 Nextbutton.SetActive(true);
                 buybutton.SetActive(false);
                 PlayerPrefs.SetInt("SelectedCarIndex", 0);
             }
-            if (currentShirt == 1)
+            if (currentCar == 1)
             {
-                ShirtPriceText.text = "€ " + Shirtprices[currentShirt];
+                ShirtPriceText.text = "€ " + Shirtprices[currentCar];
                 if (PlayerPrefs.GetInt("BuyShirt1") == 1)
                 {
                     LockImage.SetActive(false);
@@ -197,9 +197,9 @@ public class CharacterSelection : MonoBehaviour
                     buybutton.SetActive(true);
                 }
             }
-            if (currentShirt == 2)
+            if (currentCar == 2)
             {
-                ShirtPriceText.text = "€ " + Shirtprices[currentShirt];
+                ShirtPriceText.text = "€ " + Shirtprices[currentCar];
                 if (PlayerPrefs.GetInt("BuyShirt2") == 1)
                 {
                     LockImage.SetActive(false);
@@ -214,9 +214,9 @@ public class CharacterSelection : MonoBehaviour
                     buybutton.SetActive(true);
                 }
             }
-            if (currentShirt == 3)
+            if (currentCar == 3)
             {
-                ShirtPriceText.text = "€ " + Shirtprices[currentShirt];
+                ShirtPriceText.text = "€ " + Shirtprices[currentCar];
                 if (PlayerPrefs.GetInt("BuyShirt3") == 1)
                 {
                     LockImage.SetActive(false);
@@ -231,9 +231,9 @@ public class CharacterSelection : MonoBehaviour
                     buybutton.SetActive(true);
                 }
             }
-            if (currentShirt == 4)
+            if (currentCar == 4)
             {
-                ShirtPriceText.text = "€ " + Shirtprices[currentShirt];
+                ShirtPriceText.text = "€ " + Shirtprices[currentCar];
                 if (PlayerPrefs.GetInt("BuyShirt4") == 1)
                 {
                     LockImage.SetActive(false);
@@ -257,17 +257,17 @@ public class CharacterSelection : MonoBehaviour
         SoundManager.instance.OnButtonPressedSound();
         // The player can buy when currency is at least the price. For example, 1500 currency and a
         // price of 1000 leaves 500; exactly 1000 leaves 0.
-        if (PlayerPrefs.GetInt("GameCurrency") >= Shirtprices[currentShirt])
+        if (PlayerPrefs.GetInt("GameCurrency") >= Shirtprices[currentCar])
         {
             // The key is built from the index, so it must match the literal "BuyShirtN" keys read
             // when browsing. For example, index 3 writes "BuyShirt3".
-            PlayerPrefs.SetInt("BuyShirt" + currentShirt, 1);
-            PlayerPrefs.SetInt("GameCurrency", PlayerPrefs.GetInt("GameCurrency") - Shirtprices[currentShirt]);
+            PlayerPrefs.SetInt("BuyShirt" + currentCar, 1);
+            PlayerPrefs.SetInt("GameCurrency", PlayerPrefs.GetInt("GameCurrency") - Shirtprices[currentCar]);
             LockImage.SetActive(false);
             Nextbutton.SetActive(true);
             buybutton.SetActive(false);
             // Buying also makes the new car the selected one.
-            PlayerPrefs.SetInt("SelectedCarIndex", currentShirt);
+            PlayerPrefs.SetInt("SelectedCarIndex", currentCar);
         }
         else
         {
